@@ -1,0 +1,7 @@
+namespace CAccountBook
+{
+    public class CAcctRecQuery : zenbetec.CDbQuery
+    {
+        public CAcctRecQuery() : base(CApp.MainDb, "v_account_record") { }
+    }
+}

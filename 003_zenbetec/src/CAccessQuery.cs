@@ -1,0 +1,82 @@
+using System;
+using System.Data.OleDb;
+using System.Data;
+
+namespace zenbetec
+{
+    /// <summary>
+    /// Access 数据集合的查询类
+    /// </summary>
+    public class CAccessQuery : CDbQueryBase
+    {
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="tblName">该查询所查询的表或查询的抽象名</param>
+        public CAccessQuery( IDbEngine dbe, String tblName ) : base( dbe, tblName )
+        {
+        }
+
+        /// <summary>
+        /// 执行查询
+        /// </summary>
+        /// <param name="fieldList">每个返回的记录要包括的字段的列表</param>
+        /// <param name="top">最大记录数</param>
+        /// <returns>返回的数据集。该数据集中只包含一张表。无记录返回时返回 null。</returns>
+        public override DataSet Query( String fieldList, int top )
+        {
+            try
+            {
+                // Only the engine's connection string is used. The engine's own read methods are
+                // not called.
+                using( OleDbConnection conn = new OleDbConnection( DbEngine.CnnStr ) )
+                {
+                    conn.Open();
+                    OleDbCommand cmd = conn.CreateCommand();
+                    cmd.CommandText = GetSelectSql( fieldList, top );
+                    // Parameters are added in the same group and condition order in which
+                    // GetSelectSql wrote their placeholders. OLE DB matches them by position, not
+                    // by name.
+                    for( int k=0; k<myCond.Count; k++ )
+                    {
+                        for( int i=0; i<myCond[k].Conditions.Count; i++ )
+                        {
+                            CCondition cond = myCond[k].Conditions[i];
+                            // NullValue and Fuzzy conditions add nothing, because their SQL holds
+                            // no placeholder.
+                            switch( cond.ConditionType )
+                            {
+                                case EConditionType.Compare:
+                                    cmd.Parameters.AddWithValue( string.Format( "@{0}", cond.FieldName ), cond.CompareValue );
+                                    break;
+                                case EConditionType.Range:
+                                    cmd.Parameters.AddWithValue( string.Format( "@{0}_MinValue", cond.FieldName ), cond.MinValue );
+                                    cmd.Parameters.AddWithValue( string.Format( "@{0}_MaxValue", cond.FieldName ), cond.MaxValue );
+                                    break;
+                                case EConditionType.ValueList:
+                                    for( int j=0; j<cond.ValueList.Length; j++ )
+                                        cmd.Parameters.AddWithValue( string.Format( "@{0}_Value{1}", cond.FieldName, j ), cond.ValueList[j] );
+                                    break;
+                            }
+                        }
+                    }
+                    using( OleDbDataAdapter adp = new OleDbDataAdapter( cmd ) )
+                    {
+                        DataSet dst = new DataSet();
+                        adp.Fill( dst, TableName );
+                        // An empty result returns null, not an empty set. Any exception also
+                        // returns null.
+                        if( dst.Tables[0].Rows.Count > 0 )
+                            return dst;
+                        else
+                            return null;
+                    }
+                }
+            }
+            catch( Exception e )
+            {
+                return null;
+            }
+        }
+    }
+}
