@@ -86,7 +86,12 @@ namespace zenbetec {
 
     public string AnimalName { get { return animalNames[myTerrestrialBranch]; } }
 
-    public int Month { get { return myMonth; } }
+    /// <summary>
+    /// The month's number: GetMonth counts a leap month as its own month, so from the leap month
+    /// onward one is taken off, and a leap month has the number of the month it repeats. With leap
+    /// month 5 (闰四月), months 5 and 4 are both 4, and month 9 is 8 (八月).
+    /// </summary>
+    public int Month { get { return myLeapMonth > 0 && myMonth >= myLeapMonth ? myMonth - 1 : myMonth; } }
 
     /// <summary>
     /// GetMonth counts a leap month as its own month, so months from the leap month onward are
