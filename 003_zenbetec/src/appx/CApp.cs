@@ -17,8 +17,9 @@ namespace zenbetec.appx
         /// <returns></returns>
         public static IDbRecord CreateDbRecordObject( IDbEngine dbe, String sTableName, String sIdName )
         {
-            // The record type used by the whole program is chosen here.
-            return new CSqlRecord( dbe, sTableName, sIdName );
+            // The record type used by the whole program is chosen here, to match MainDb's Access
+            // engine.
+            return new CAccessRecord( dbe, sTableName, sIdName );
         }
 
         /// <summary>
@@ -29,7 +30,7 @@ namespace zenbetec.appx
         /// <returns></returns>
         public static IDbQuery CreateDbQueryObject( IDbEngine dbe, String sTableName )
         {
-            return new CSqlQuery( dbe, sTableName );
+            return new CAccessQuery( dbe, sTableName );
         }
 
         /// <summary>

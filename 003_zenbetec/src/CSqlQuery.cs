@@ -1,0 +1,75 @@
+using System;
+using System.Data.SqlClient;
+using System.Data;
+
+namespace zenbetec
+{
+    /// <summary>
+    /// SQL Server 数据集合的查询类
+    /// </summary>
+    public class CSqlQuery : CDbQueryBase
+    {
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="tblName">该查询所查询的表或视图名</param>
+        public CSqlQuery( IDbEngine dbe, String tblName ) : base( dbe, tblName )
+        {
+        }
+
+        /// <summary>
+        /// 执行查询
+        /// </summary>
+        /// <param name="fieldList">每个返回的记录要包括的字段的列表</param>
+        /// <param name="top">最大记录数</param>
+        /// <returns>返回的数据集。该数据集中只包含一张表。无记录返回时返回 null。</returns>
+        public override DataSet Query( String fieldList, int top )
+        {
+            try
+            {
+                using( SqlConnection conn = new SqlConnection( DbEngine.CnnStr ) )
+                {
+                    conn.Open();
+                    SqlCommand cmd = conn.CreateCommand();
+                    cmd.CommandText = GetSelectSql( fieldList, top );
+                    // The same parameter names that GetConditionSql wrote; NullValue and Fuzzy
+                    // conditions have none.
+                    for( int k=0; k<myCond.Count; k++ )
+                    {
+                        for( int i=0; i<myCond[k].Conditions.Count; i++ )
+                        {
+                            CCondition cond = myCond[k].Conditions[i];
+                            switch( cond.ConditionType )
+                            {
+                                case EConditionType.Compare:
+                                    cmd.Parameters.AddWithValue( string.Format( "@{0}", cond.FieldName ), cond.CompareValue );
+                                    break;
+                                case EConditionType.Range:
+                                    cmd.Parameters.AddWithValue( string.Format( "@{0}_MinValue", cond.FieldName ), cond.MinValue );
+                                    cmd.Parameters.AddWithValue( string.Format( "@{0}_MaxValue", cond.FieldName ), cond.MaxValue );
+                                    break;
+                                case EConditionType.ValueList:
+                                    for( int j=0; j<cond.ValueList.Length; j++ )
+                                        cmd.Parameters.AddWithValue( string.Format( "@{0}_Value{1}", cond.FieldName, j ), cond.ValueList[j] );
+                                    break;
+                            }
+                        }
+                    }
+                    using( SqlDataAdapter adp = new SqlDataAdapter( cmd ) )
+                    {
+                        DataSet dst = new DataSet();
+                        adp.Fill( dst, TableName );
+                        if( dst.Tables[0].Rows.Count > 0 )
+                            return dst;
+                        else
+                            return null;
+                    }
+                }
+            }
+            catch( Exception )
+            {
+                return null;
+            }
+        }
+    }
+}
