@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using Microsoft.Data.Sqlite;
 using Xunit;
 
@@ -13,6 +14,19 @@ namespace Tests
     /// </summary>
     static class TestSupport
     {
+        /// <summary>
+        /// The builders zenbetec starts with, taken before any test's Init replaces them.
+        /// </summary>
+        public static zenbetec.DDbRecordObjectBuilder DefaultRecordBuilder;
+        public static zenbetec.DDbQueryObjectBuilder DefaultQueryBuilder;
+
+        [ModuleInitializer]
+        internal static void KeepDefaultBuilders()
+        {
+            DefaultRecordBuilder = zenbetec.CDbRecord.DbRecordObjectBuilder;
+            DefaultQueryBuilder = zenbetec.CDbQuery.DbQueryObjectBuilder;
+        }
+
         public static string RepoFile(string sPath)
         {
             DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
