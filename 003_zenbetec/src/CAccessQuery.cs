@@ -37,29 +37,7 @@ namespace zenbetec
                     // Parameters are added in the same group and condition order in which
                     // GetSelectSql wrote their placeholders. OLE DB matches them by position, not
                     // by name.
-                    for( int k=0; k<myCond.Count; k++ )
-                    {
-                        for( int i=0; i<myCond[k].Conditions.Count; i++ )
-                        {
-                            CCondition cond = myCond[k].Conditions[i];
-                            // NullValue and Fuzzy conditions add nothing, because their SQL holds
-                            // no placeholder.
-                            switch( cond.ConditionType )
-                            {
-                                case EConditionType.Compare:
-                                    cmd.Parameters.AddWithValue( string.Format( "@{0}", cond.FieldName ), cond.CompareValue );
-                                    break;
-                                case EConditionType.Range:
-                                    cmd.Parameters.AddWithValue( string.Format( "@{0}_MinValue", cond.FieldName ), cond.MinValue );
-                                    cmd.Parameters.AddWithValue( string.Format( "@{0}_MaxValue", cond.FieldName ), cond.MaxValue );
-                                    break;
-                                case EConditionType.ValueList:
-                                    for( int j=0; j<cond.ValueList.Length; j++ )
-                                        cmd.Parameters.AddWithValue( string.Format( "@{0}_Value{1}", cond.FieldName, j ), cond.ValueList[j] );
-                                    break;
-                            }
-                        }
-                    }
+                    AddQueryParameters( ( sName, oValue ) => cmd.Parameters.AddWithValue( sName, oValue ) );
                     using( OleDbDataAdapter adp = new OleDbDataAdapter( cmd ) )
                     {
                         DataSet dst = new DataSet();

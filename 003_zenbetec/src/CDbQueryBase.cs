@@ -113,7 +113,7 @@ namespace zenbetec
             {
                 case EConditionType.Compare:
                     // Placeholders are named after the field. Compare gives "(Age>=@Age)", and
-                    // Range uses @Age_MinValue and @Age_MaxValue. CAccessQuery.Query must add the
+                    // Range uses @Age_MinValue and @Age_MaxValue. AddQueryParameters adds the
                     // values in this same order.
                     sBuffer.AppendFormat( "({0}{1}@{0})", cond.FieldName, GetCompareOperator( cond.CompareOperator ) );
                     break;
@@ -174,6 +174,37 @@ namespace zenbetec
                 return string.Format( "(not {0})", sBuffer.ToString() );
             else
                 return sBuffer.ToString();
+        }
+
+        /// <summary>
+        /// 按 GetSelectSql 写入占位符的顺序列出查询参数
+        /// </summary>
+        /// <param name="addParameter">接收每个参数名和参数值的方法</param>
+        protected void AddQueryParameters( Action<String, object> addParameter )
+        {
+            for( int k=0; k<myCond.Count; k++ )
+            {
+                for( int i=0; i<myCond[k].Conditions.Count; i++ )
+                {
+                    CCondition cond = myCond[k].Conditions[i];
+                    // NullValue and Fuzzy conditions add nothing, because their SQL holds
+                    // no placeholder.
+                    switch( cond.ConditionType )
+                    {
+                        case EConditionType.Compare:
+                            addParameter( string.Format( "@{0}", cond.FieldName ), cond.CompareValue );
+                            break;
+                        case EConditionType.Range:
+                            addParameter( string.Format( "@{0}_MinValue", cond.FieldName ), cond.MinValue );
+                            addParameter( string.Format( "@{0}_MaxValue", cond.FieldName ), cond.MaxValue );
+                            break;
+                        case EConditionType.ValueList:
+                            for( int j=0; j<cond.ValueList.Length; j++ )
+                                addParameter( string.Format( "@{0}_Value{1}", cond.FieldName, j ), cond.ValueList[j] );
+                            break;
+                    }
+                }
+            }
         }
 
         /// <summary>

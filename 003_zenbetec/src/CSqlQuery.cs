@@ -32,29 +32,8 @@ namespace zenbetec
                     conn.Open();
                     SqlCommand cmd = conn.CreateCommand();
                     cmd.CommandText = GetSelectSql( fieldList, top );
-                    // The same parameter names that GetConditionSql wrote; NullValue and Fuzzy
-                    // conditions have none.
-                    for( int k=0; k<myCond.Count; k++ )
-                    {
-                        for( int i=0; i<myCond[k].Conditions.Count; i++ )
-                        {
-                            CCondition cond = myCond[k].Conditions[i];
-                            switch( cond.ConditionType )
-                            {
-                                case EConditionType.Compare:
-                                    cmd.Parameters.AddWithValue( string.Format( "@{0}", cond.FieldName ), cond.CompareValue );
-                                    break;
-                                case EConditionType.Range:
-                                    cmd.Parameters.AddWithValue( string.Format( "@{0}_MinValue", cond.FieldName ), cond.MinValue );
-                                    cmd.Parameters.AddWithValue( string.Format( "@{0}_MaxValue", cond.FieldName ), cond.MaxValue );
-                                    break;
-                                case EConditionType.ValueList:
-                                    for( int j=0; j<cond.ValueList.Length; j++ )
-                                        cmd.Parameters.AddWithValue( string.Format( "@{0}_Value{1}", cond.FieldName, j ), cond.ValueList[j] );
-                                    break;
-                            }
-                        }
-                    }
+                    // SQL Server matches the parameters by the names that GetConditionSql wrote.
+                    AddQueryParameters( ( sName, oValue ) => cmd.Parameters.AddWithValue( sName, oValue ) );
                     using( SqlDataAdapter adp = new SqlDataAdapter( cmd ) )
                     {
                         DataSet dst = new DataSet();
