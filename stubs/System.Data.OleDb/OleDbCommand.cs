@@ -11,18 +11,16 @@ namespace System.Data.OleDb
     /// </summary>
     public class OleDbParameterCollection
     {
-        internal readonly List<SqliteParameter> Items = new List<SqliteParameter>();
+        internal readonly List<object> Values = new List<object>();
 
-        public SqliteParameter AddWithValue( String sName, object oValue )
+        public void AddWithValue( String sName, object oValue )
         {
-            SqliteParameter param = new SqliteParameter( sName, oValue );
-            Items.Add( param );
-            return param;
+            Values.Add( oValue );
         }
 
         public void Clear()
         {
-            Items.Clear();
+            Values.Clear();
         }
     }
 
@@ -90,8 +88,8 @@ namespace System.Data.OleDb
                 return "?" + ( ++iPosition );
             } );
             myCommand.Parameters.Clear();
-            for( int i=0; i<Parameters.Items.Count; i++ )
-                myCommand.Parameters.AddWithValue( "?" + ( i + 1 ), Parameters.Items[i].Value );
+            for( int i=0; i<Parameters.Values.Count; i++ )
+                myCommand.Parameters.AddWithValue( "?" + ( i + 1 ), Parameters.Values[i] );
             return myCommand;
         }
     }
