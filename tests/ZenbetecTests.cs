@@ -52,13 +52,15 @@ namespace Tests
         {
             CDataCollection src = new CDataCollection("Tags", new[] { "a", "b" });
             src.Append("Name", "Tom");
+            src.Append("Note", DBNull.Value);
             CDataCollection copy = new CDataCollection(src);
+            Assert.True(copy.GetItem("Note").IsDbNull);
             copy[1].Value = "Mary";
             ((string[])copy[0].Value)[0] = "z";
             copy.Add("New", 1);
             Assert.Equal("Tom", src.GetValue("Name"));
             Assert.Equal(new[] { "a", "b" }, (string[])src.GetValue("Tags"));
-            Assert.Equal(2, src.Count);
+            Assert.Equal(3, src.Count);
             Assert.Empty(new CDataCollection((CDataCollection)null).GetItem(0).Name);
         }
 

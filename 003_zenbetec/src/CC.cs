@@ -18,15 +18,15 @@ namespace zenbetec {
 
     /// <summary>
     /// Makes a deep copy: every field of the object, and of the objects it refers to, is copied, so
-    /// later changes to the copy do not reach the source. Strings and boxed values are shared, as
-    /// they cannot change. An object met twice is copied once.
+    /// later changes to the copy do not reach the source. Strings, boxed values and DBNull.Value are
+    /// shared, as they cannot change. An object met twice is copied once.
     /// </summary>
     public static object Clone(object obj) {
       return Clone(obj, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
     }
 
     private static object Clone(object obj, Dictionary<object, object> copies) {
-      if(obj == null || obj is string || obj.GetType().IsValueType) return obj;
+      if(obj == null || obj is string || obj is DBNull || obj.GetType().IsValueType) return obj;
       object copy;
       if(copies.TryGetValue(obj, out copy)) return copy;
       Array arr = obj as Array;
