@@ -217,12 +217,17 @@ namespace zenbetec
             if( top > 0 )
                 sBuffer.AppendFormat( " top {0} ", top );
             sBuffer.AppendFormat( "{0} from {1}", fieldList, TableName );
-            if( myCond.Count > 0 && myCond[0].Conditions.Count > 0 )
+            // Empty groups write nothing and are skipped, so the first group that holds
+            // conditions starts the where clause.
+            int iFirst = myCond.FindIndex( grp => GetConditionGroupSql( grp ) != "" );
+            if( iFirst >= 0 )
             {
                 sBuffer.Append( " where " );
-                sBuffer.Append( GetConditionGroupSql( myCond[0] ) );
-                for( int i=1; i<myCond.Count; i++ )
+                sBuffer.Append( GetConditionGroupSql( myCond[iFirst] ) );
+                for( int i=iFirst+1; i<myCond.Count; i++ )
                 {
+                    if( GetConditionGroupSql( myCond[i] ) == "" )
+                        continue;
                     // Groups are joined in list order by each group's relation. With no extra
                     // brackets, groups A or B and C evaluate as A or (B and C).
                     if( myCond[i].ConditionRelation == EConditionRelation.R_And )

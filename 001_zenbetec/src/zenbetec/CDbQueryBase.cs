@@ -161,12 +161,14 @@ namespace zenbetec
             StringBuilder sSql = new StringBuilder("select ", 200);
             if (top > 0) sSql.AppendFormat(" top {0} ", top);
             sSql.AppendFormat("{0} from {1}", fieldList, TableName);
-            if ((myCond.Count > 0) && (myCond[0].Conditions.Count > 0))
+            int iFirst = myCond.FindIndex(grp => GetConditionGroupSql(grp) != "");
+            if (iFirst >= 0)
             {
                 sSql.Append(" where ");
-                sSql.Append(GetConditionGroupSql(myCond[0]));
-                for (int i = 1; i < myCond.Count; i++)
+                sSql.Append(GetConditionGroupSql(myCond[iFirst]));
+                for (int i = iFirst + 1; i < myCond.Count; i++)
                 {
+                    if (GetConditionGroupSql(myCond[i]) == "") continue;
                     if (myCond[i].ConditionRelation == EConditionRelation.R_And)
                         sSql.Append(" and ");
                     else
