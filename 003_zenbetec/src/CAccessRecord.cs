@@ -73,8 +73,9 @@ namespace zenbetec
                     // returned and nothing is deleted.
                     cmd.CommandText = CAccess.GetDeleteSql( TableName, IdName, cond );
                     CAccess.AddCommandParameters( cmd, cond );
-                    if( cmd.ExecuteNonQuery() >= 0 )
-                        return 1;
+                    long n = cmd.ExecuteNonQuery();
+                    if( n >= 0 )
+                        return n;
                     else
                         return -1;
                 }

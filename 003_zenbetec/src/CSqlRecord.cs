@@ -52,7 +52,7 @@ namespace zenbetec
         /// 根据指定的条件进行删除匹配的记录
         /// </summary>
         /// <param name="cond">条件</param>
-        /// <returns>成功返回 1。-1 表示失败。</returns>
+        /// <returns>返回删除的记录数。-1 表示失败。</returns>
         public override long Delete( CDataCollection cond )
         {
             try
@@ -64,8 +64,9 @@ namespace zenbetec
                     // An empty cond gives empty command text, which throws, so nothing is deleted.
                     cmd.CommandText = CAccess.GetDeleteSql( TableName, IdName, cond );
                     CSql.AddCommandParameters( cmd, cond );
-                    if( cmd.ExecuteNonQuery() >= 0 )
-                        return 1;
+                    long n = cmd.ExecuteNonQuery();
+                    if( n >= 0 )
+                        return n;
                     else
                         return -1;
                 }

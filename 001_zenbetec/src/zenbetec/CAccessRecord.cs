@@ -50,8 +50,9 @@ namespace zenbetec
                     OleDbCommand cmd = cn.CreateCommand();
                     cmd.CommandText = CAccess.GetDeleteSql(TableName, IdName, cond);
                     CAccess.AddCommandParameters(cmd, cond);
-                    if (cmd.ExecuteNonQuery() < 0) return -1;
-                    return 1;
+                    long ret = cmd.ExecuteNonQuery();
+                    if (ret < 0) return -1;
+                    return ret;
                 }
             }
             catch
