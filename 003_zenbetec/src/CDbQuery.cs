@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
@@ -5,6 +7,10 @@ using System.Data.OleDb;
 namespace zenbetec {
   public class CDbQuery : IDbQuery {
     private IDbQuery myDbQuery;
+    /// <summary>
+    /// 已添加的条件，更换数据库引擎时依次加入新的查询对象
+    /// </summary>
+    private List<Action<IDbQuery>> myConditionAdds = new List<Action<IDbQuery>>();
     /// <summary>
     /// This builder can be replaced to add engines. The default returns null for an unknown engine
     /// type, and any member call then throws.
@@ -35,10 +41,11 @@ namespace zenbetec {
       get {
         return myDbQuery.DbEngine;
       }
-      // Setting the engine builds a new inner query for the same table. Conditions added earlier
-      // are not carried over.
+      // Setting the engine builds a new inner query for the same table, and the conditions added
+      // earlier are added to it again in the same order.
       set {
         myDbQuery = DbQueryObjectBuilder(value, myDbQuery.TableName);
+        foreach (Action<IDbQuery> add in myConditionAdds) add(myDbQuery);
       }
     }
 
@@ -48,10 +55,12 @@ namespace zenbetec {
 
     public void AddCondition(CCondition cond, EConditionRelation groupRelation = EConditionRelation.R_And) {
       myDbQuery.AddCondition(cond, groupRelation);
+      myConditionAdds.Add(q => q.AddCondition(cond, groupRelation));
     }
 
     public void AddConditionGroup(CConditionGroup cond) {
       myDbQuery.AddConditionGroup(cond);
+      myConditionAdds.Add(q => q.AddConditionGroup(cond));
     }
 
     public DataSet Query(string fieldList, int top) {

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Data;
 
 namespace zenbetec
@@ -29,6 +31,10 @@ namespace zenbetec
         }
 
         private IDbQuery myDbQuery;
+        /// <summary>
+        /// 已添加的条件，更换数据库引擎时依次加入新的查询对象
+        /// </summary>
+        private List<Action<IDbQuery>> myConditionAdds = new List<Action<IDbQuery>>();
 
         /// <summary>
         /// 类构造函数
@@ -43,12 +49,12 @@ namespace zenbetec
         #region IDbQuery 成员
         public IDbEngine DbEngine
         {
-            set { myDbQuery = DbQueryObjectBuilder(value, myDbQuery.TableName); }
+            set { myDbQuery = DbQueryObjectBuilder(value, myDbQuery.TableName); foreach (Action<IDbQuery> add in myConditionAdds) add(myDbQuery); }
             get { return myDbQuery.DbEngine; }
         }
         public string TableName { get { return myDbQuery.TableName; } }
-        public void AddCondition(CCondition cond, EConditionRelation groupRelation = EConditionRelation.R_And) { myDbQuery.AddCondition(cond, groupRelation); }
-        public void AddConditionGroup(CConditionGroup cond) { myDbQuery.AddConditionGroup(cond); }
+        public void AddCondition(CCondition cond, EConditionRelation groupRelation = EConditionRelation.R_And) { myDbQuery.AddCondition(cond, groupRelation); myConditionAdds.Add(q => q.AddCondition(cond, groupRelation)); }
+        public void AddConditionGroup(CConditionGroup cond) { myDbQuery.AddConditionGroup(cond); myConditionAdds.Add(q => q.AddConditionGroup(cond)); }
         public DataSet Query(string fieldList, int top) { return myDbQuery.Query(fieldList, top); }
         #endregion
         public DataSet Query(string fieldList) { return myDbQuery.Query(fieldList); }
