@@ -15,7 +15,7 @@ namespace zenbetec {
 
         public bool DownloadFile(string addr, string saveFile) {
             try {
-                WebClient wc = new WebClient();
+                using WebClient wc = new WebClient();
                 wc.Credentials = netCredential;
                 wc.DownloadFile(addr, saveFile);
                 return true;
@@ -30,7 +30,7 @@ namespace zenbetec {
         /// </summary>
         public bool UploadFile(string addr, string filename) {
             try {
-                WebClient wc = new WebClient();
+                using WebClient wc = new WebClient();
                 wc.Credentials = netCredential;
                 wc.UploadFile(addr, filename);
                 return true;
