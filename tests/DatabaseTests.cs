@@ -163,6 +163,7 @@ namespace Tests
             Assert.Equal(31, rec.Load(1).GetItem("Age").IntValue);
 
             Assert.Equal(-1, rec.Delete(new CDataCollection()));
+            Assert.Equal(0, rec.Delete(new CDataCollection("Name", "Nobody")));
             Assert.Equal(1, rec.Delete(iJohn));
             Assert.Equal(0, rec.Find(iJohn));
             Assert.Equal(4, rec.Find(new CDataCollection("Name", "Jack")));
@@ -221,10 +222,16 @@ namespace Tests
             notGroup.UseNot = true;
             Assert.Equal(new[] { "Tom", "Mary" }, Names(dbe, 2, notGroup));
             Assert.Empty(Names(dbe, -1, Group(and, CCondition.CreateCompareCondition("Age", ECompareOperator.GreaterThan, 99))));
+            // An empty first group is skipped, and the next group starts the where clause.
+            Assert.Equal(new[] { "Mary" }, Names(dbe, -1, Group(and),
+                Group(and, CCondition.CreateCompareCondition("Name", ECompareOperator.Equal, "Mary"))));
 
             CDbQuery query = new CDbQuery(dbe, "person");
             query.AddCondition(CCondition.CreateCompareCondition("Name", ECompareOperator.Equal, "Tom"));
             query.AddCondition(CCondition.CreateCompareCondition("Name", ECompareOperator.Equal, "Jack"), or);
+            Assert.Equal(2, query.Query("*").Tables[0].Rows.Count);
+            // A new engine keeps the conditions added before it.
+            query.DbEngine = CreateEngine();
             Assert.Equal(2, query.Query("*").Tables[0].Rows.Count);
         }
 
