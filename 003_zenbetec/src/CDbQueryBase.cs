@@ -219,14 +219,14 @@ namespace zenbetec
             sBuffer.AppendFormat( "{0} from {1}", fieldList, TableName );
             // Empty groups write nothing and are skipped, so the first group that holds
             // conditions starts the where clause.
-            int iFirst = myCond.FindIndex( grp => GetConditionGroupSql( grp ) != "" );
+            int iFirst = myCond.FindIndex( grp => grp.Conditions.Count > 0 );
             if( iFirst >= 0 )
             {
                 sBuffer.Append( " where " );
                 sBuffer.Append( GetConditionGroupSql( myCond[iFirst] ) );
                 for( int i=iFirst+1; i<myCond.Count; i++ )
                 {
-                    if( GetConditionGroupSql( myCond[i] ) == "" )
+                    if( myCond[i].Conditions.Count == 0 )
                         continue;
                     // Groups are joined in list order by each group's relation. With no extra
                     // brackets, groups A or B and C evaluate as A or (B and C).

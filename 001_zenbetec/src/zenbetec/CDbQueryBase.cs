@@ -161,14 +161,14 @@ namespace zenbetec
             StringBuilder sSql = new StringBuilder("select ", 200);
             if (top > 0) sSql.AppendFormat(" top {0} ", top);
             sSql.AppendFormat("{0} from {1}", fieldList, TableName);
-            int iFirst = myCond.FindIndex(grp => GetConditionGroupSql(grp) != "");
+            int iFirst = myCond.FindIndex(grp => grp.Conditions.Count > 0);
             if (iFirst >= 0)
             {
                 sSql.Append(" where ");
                 sSql.Append(GetConditionGroupSql(myCond[iFirst]));
                 for (int i = iFirst + 1; i < myCond.Count; i++)
                 {
-                    if (GetConditionGroupSql(myCond[i]) == "") continue;
+                    if (myCond[i].Conditions.Count == 0) continue;
                     if (myCond[i].ConditionRelation == EConditionRelation.R_And)
                         sSql.Append(" and ");
                     else
