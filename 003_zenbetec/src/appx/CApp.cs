@@ -1,5 +1,4 @@
 using System;
-using zenbetec;
 
 namespace zenbetec.appx
 {
@@ -42,8 +41,8 @@ namespace zenbetec.appx
         {
             // Only the two builders are registered, and true is always returned without touching
             // the database. Use MainDb.Connected to test the connection.
-            CDbRecord.DbRecordObjectBuilder = new DDbRecordObjectBuilder( CreateDbRecordObject );
-            CDbQuery.DbQueryObjectBuilder = new DDbQueryObjectBuilder( CreateDbQueryObject );
+            CDbRecord.DbRecordObjectBuilder = CreateDbRecordObject;
+            CDbQuery.DbQueryObjectBuilder = CreateDbQueryObject;
             return true;
         }
 
