@@ -17,10 +17,10 @@ namespace zenbetec
         const int BufferSize = 255;
 
         /// <summary>
-        /// 用指定的 Excel 文件生成 Office 2003 的 Access 连接字符串
+        /// 用指定的数据库文件生成 Office 2003 的 Access 连接字符串
         /// </summary>
-        /// <param name="sFilename">Excel文件名</param>
-        /// <param name="sPwd">Excel文件打开口令</param>
+        /// <param name="sFilename">数据库文件名</param>
+        /// <param name="sPwd">数据库文件打开口令</param>
         /// <returns>Access 连接字符串</returns>
         public static String GetCnnStr2003( String sFilename, String sPwd="" )
         {
@@ -28,28 +28,24 @@ namespace zenbetec
             // Password=;" for "a.mdb" with no password. The password key is always written, even
             // when empty. The file name goes in as given, so it must not contain a semicolon.
             StringBuilder sbCnn = new StringBuilder( BufferSize );
-            sbCnn.AppendFormat( "{0}Data Source={1};{2}{3};",
-                "Provider=Microsoft.Jet.OLEDB.4.0;",
-                sFilename,
-                "Jet OLEDB:Database Password=", sPwd );
+            sbCnn.AppendFormat( "Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Jet OLEDB:Database Password={1};",
+                sFilename, sPwd );
             return sbCnn.ToString();
         }
 
         /// <summary>
-        /// 用指定的 Excel 文件生成 Office 2007 的 Access 连接字符串
+        /// 用指定的数据库文件生成 Office 2007 的 Access 连接字符串
         /// </summary>
-        /// <param name="sFilename">Excel文件名</param>
-        /// <param name="sPwd">Excel文件打开口令</param>
+        /// <param name="sFilename">数据库文件名</param>
+        /// <param name="sPwd">数据库文件打开口令</param>
         /// <returns>Access 连接字符串</returns>
         public static String GetCnnStr2007( String sFilename, String sPwd="" )
         {
             // The layout matches the 2003 string, but the ACE 12.0 provider is used, which .accdb
             // files need. The password key keeps its Jet OLEDB prefix.
             StringBuilder sbCnn = new StringBuilder( BufferSize );
-            sbCnn.AppendFormat( "{0}Data Source={1};{2}{3};",
-                "Provider=Microsoft.ACE.OLEDB.12.0;",
-                sFilename,
-                "Jet OLEDB:Database Password=", sPwd );
+            sbCnn.AppendFormat( "Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0};Jet OLEDB:Database Password={1};",
+                sFilename, sPwd );
             return sbCnn.ToString();
         }
 
@@ -125,25 +121,25 @@ namespace zenbetec
             // Nothing to insert returns an empty string.
             if( data==null || data.Count < 1 )
                 return "";
-            StringBuilder sbTmp = new StringBuilder( BufferSize );
-            sbTmp.AppendFormat( "insert into {0}(", sTable );
-            StringBuilder sbTmp2 = new StringBuilder( BufferSize );
-            sbTmp2.Append( ") values(" );
+            StringBuilder sbFields = new StringBuilder( BufferSize );
+            sbFields.AppendFormat( "insert into {0}(", sTable );
+            StringBuilder sbValues = new StringBuilder( BufferSize );
+            sbValues.Append( ") values(" );
 
             // Column names and placeholders are built in step in two buffers and then joined.
             // {A,B} on T gives "insert into T(A,B) values(@A,@B);".
             string sCurFldName = data[0].Name;
-            sbTmp.Append( sCurFldName );
-            sbTmp2.AppendFormat( "@{0}", sCurFldName );
+            sbFields.Append( sCurFldName );
+            sbValues.AppendFormat( "@{0}", sCurFldName );
             for( int i=1; i<data.Count; i++ )
             {
                 sCurFldName = data[i].Name;
-                sbTmp.AppendFormat( ",{0}", sCurFldName );
-                sbTmp2.AppendFormat( ",@{0}", sCurFldName );
+                sbFields.AppendFormat( ",{0}", sCurFldName );
+                sbValues.AppendFormat( ",@{0}", sCurFldName );
             }
 
-            sbTmp.AppendFormat( "{0});", sbTmp2.ToString() );
-            return sbTmp.ToString();
+            sbFields.AppendFormat( "{0});", sbValues.ToString() );
+            return sbFields.ToString();
         }
 
         /// <summary>
