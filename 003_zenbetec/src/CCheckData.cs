@@ -8,7 +8,7 @@ namespace zenbetec {
     /// This tests the range 0x4E00..0x9FFF by code point only; ideographs outside it return false.
     /// </summary>
     public static bool IsChineseCharacter(char ch) {
-      return ch >= (char)0x4e00 && ch <= (char)0x9fff;
+      return ch >= 0x4e00 && ch <= 0x9fff;
     }
 
     ///<summary>判断指定的Unicode字符是否是汉字</summary>
