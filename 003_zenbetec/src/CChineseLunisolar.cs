@@ -47,7 +47,7 @@ namespace zenbetec {
     };
 
     #region 农历
-    private void CaleDate(DateTime dt) {
+    private void CalcDate(DateTime dt) {
       myDate = dt;
       var cls = new System.Globalization.ChineseLunisolarCalendar();
       mySexagenaryYear = cls.GetSexagenaryYear(myDate);
@@ -61,7 +61,7 @@ namespace zenbetec {
     }
 
     public CChineseLunisolar(DateTime dt) {
-      CaleDate(dt);
+      CalcDate(dt);
     }
     public CChineseLunisolar() : this(DateTime.Now) {
     }
@@ -71,7 +71,7 @@ namespace zenbetec {
 
     public DateTime Date {
       get { return myDate; }
-      set { CaleDate(value); }
+      set { CalcDate(value); }
     }
 
     public int Year { get { return mySexagenaryYear; } }
