@@ -104,7 +104,7 @@ namespace zenbetec {
 
     public static CCondition CreateDateRangeCondition(string fieldName, DateTime startTime, DateTime endTime) {
       // Reversed bounds are swapped, so a caller may pass the dates in either order.
-      if(startTime > endTime) CC.Swap<DateTime>(ref startTime, ref endTime);
+      if(startTime > endTime) CC.Swap(ref startTime, ref endTime);
       // The start is cut to midnight and the end is pushed to 23:59:59 of its day, so both whole
       // days are covered. For example, 5 Mar 14:20 to 3 Mar 09:00 becomes 3 Mar 00:00:00 to 5 Mar
       // 23:59:59.
